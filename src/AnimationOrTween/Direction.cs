@@ -1,0 +1,13 @@
+namespace AnimationOrTween
+{
+	public enum Direction
+	{
+		/// <summary>
+		/// The sign gives the play direction and zero toggles; keep these values, since they are
+		/// saved as integers.
+		/// </summary>
+		Reverse = -1,
+		Toggle = 0,
+		Forward = 1,
+	}
+}
