@@ -261,7 +261,7 @@ public class DrawLine : MonoBehaviour {
 							//当たった惑星のAIを検知する
 							planetAI = GameState.GetGameObjList[i].GetComponent<PlanetAI>();
 							// White planets are never added and add no colour.
-							if(planetAI.planetAttackState != PlanetAI.PlanetAttackState.White){
+							if(planetAI.planetAttackState != (int)PlanetStateMachine.PlanetAttackEnum.White){
 								//タグは逐一管理して一度攻撃した惑星はもう攻撃できないようにする
 								GameState.GetGameObjList[i].tag="Touch";
 								GameState.GetTouchObjList.Add(GameState.GetGameObjList[i]);
@@ -329,12 +329,12 @@ public class DrawLine : MonoBehaviour {
 	/// </summary>
 	void DeviceAttack(){
 		int il;
-		if(planetAI.planetAttackState==PlanetAI.PlanetAttackState.White){
+		if(planetAI.planetAttackState==(int)PlanetStateMachine.PlanetAttackEnum.White){
 			print ("white");
 		}
 		// The single-colour preview is built first. A combination check below may replace it in
 		// the same call.
-		if(planetAI.planetAttackState==PlanetAI.PlanetAttackState.Yellow){
+		if(planetAI.planetAttackState==(int)PlanetStateMachine.PlanetAttackEnum.Yellow){
 				//攻撃連続で撃てないようする
 				Destroy(g_attackRange);
 				g_attackRange =NGUITools.AddChild(UI_root, attackRange_Yellow);
@@ -343,7 +343,7 @@ public class DrawLine : MonoBehaviour {
 
 		}
 		
-		if(planetAI.planetAttackState==PlanetAI.PlanetAttackState.Red){
+		if(planetAI.planetAttackState==(int)PlanetStateMachine.PlanetAttackEnum.Red){
 				//攻撃連続で撃てないようする
 				Destroy(g_attackRange);
 				g_attackRange =NGUITools.AddChild(UI_root, attackRange_Red);
@@ -351,7 +351,7 @@ public class DrawLine : MonoBehaviour {
 				redAttack++;
 
 		}
-		if(planetAI.planetAttackState==PlanetAI.PlanetAttackState.Blue){
+		if(planetAI.planetAttackState==(int)PlanetStateMachine.PlanetAttackEnum.Blue){
 				//攻撃連続で撃てないようする
 				Destroy(g_attackRange);
 				g_attackRange =NGUITools.AddChild(UI_root, attackRange_Blue);
