@@ -84,7 +84,8 @@ public class UISpriteAnimation : MonoBehaviour
 		mDelta += Time.deltaTime;
 		float rate = 1f / mFPS;
 
-		while (mDelta >= rate)
+		// The small margin absorbs float drift from summing deltaTime.
+		while (mDelta + 0.00001f >= rate)
 		{
 			mDelta -= rate;
 			++mIndex;

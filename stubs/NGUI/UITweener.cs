@@ -61,13 +61,14 @@ public abstract class UITweener : MonoBehaviour
 		else
 			mFactor = (mDirection > 0f) ? 1f : 0f;
 
+		// The small margin absorbs float drift from summing deltaTime.
 		bool done = false;
-		if (mDirection > 0f && mFactor >= 1f)
+		if (mDirection > 0f && mFactor >= 1f - 0.0001f)
 		{
 			mFactor = 1f;
 			done = true;
 		}
-		else if (mDirection < 0f && mFactor <= 0f)
+		else if (mDirection < 0f && mFactor <= 0.0001f)
 		{
 			mFactor = 0f;
 			done = true;

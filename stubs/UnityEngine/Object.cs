@@ -19,13 +19,15 @@ namespace UnityEngine
 
 		public static bool operator ==(Object a, Object b)
 		{
-			bool an = ReferenceEquals(a, null) || a.destroyed, bn = ReferenceEquals(b, null) || b.destroyed;
+			bool an = ReferenceEquals(a, null) || a.Dead, bn = ReferenceEquals(b, null) || b.Dead;
 			if (an || bn) return an && bn;
 			return ReferenceEquals(a, b);
 		}
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return o != null; }
-		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
+		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && Dead; }
+		/// <summary>Destroyed, or a component made with new and never added to an object (Unity reads both as null).</summary>
+		internal bool Dead { get { return destroyed || (this is Component && ((Component)this).owner == null); } }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
 
