@@ -19,7 +19,7 @@ namespace UnityEngine
 
 		public static bool operator ==(Object a, Object b)
 		{
-			bool an = ReferenceEquals(a, null) || a.destroyed, bn = ReferenceEquals(b, null) || b.destroyed;
+			bool an = ReferenceEquals(a, null) || a.destroyed || a.unowned, bn = ReferenceEquals(b, null) || b.destroyed || b.unowned;
 			if (an || bn) return an && bn;
 			return ReferenceEquals(a, b);
 		}
@@ -28,6 +28,9 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name; }
+
+		/// <summary>A component made with new rather than AddComponent: Unity reads it as null.</summary>
+		bool unowned { get { Component c = this as Component; return !ReferenceEquals(c, null) && ReferenceEquals(c.owner, null); } }
 
 		internal void Check()
 		{
