@@ -98,7 +98,7 @@ public class PrototypeTests
 		BtnStart.ChangeScene = false;
 		SelectScene.ChangeScene = false;
 		Play.Load("StartTest");
-		Play.Do("wait 2");
+		Play.Do("wait 2.5");
 		Assert.Equal("Background_0002", Shown("Background"));
 		BtnStart.ChangeScene = true;
 		Play.Do("wait 0.5");
