@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>The prototype scenes.</summary>
 public static partial class Scenes
 {
-	static TweenPosition Slide(GameObject go, float dx, float dy, float duration)
+	static TweenPosition ProtoSlide(GameObject go, float dx, float dy, float duration)
 	{
 		TweenPosition t = Add<TweenPosition>(go);
 		t.from = go.transform.localPosition;
@@ -25,10 +25,10 @@ public static partial class Scenes
 		// The option button carries its panel below the screen and slides it up on alternate releases.
 		GameObject option = Box(Sprite(root, "Btn_Option", 560, -340, "Btn_Option").gameObject, 120, 80).gameObject;
 		Sprite(option, "OptionPanel", 0, -160, "OptionPanel");
-		Slide(option, 0, 200, 0.3f);
+		ProtoSlide(option, 0, 200, 0.3f);
 		Add<BtnOption>(option);
 		GameObject settings = Box(Sprite(root, "Btn_OptionSettings", -560, -340, "Btn_OptionSettings").gameObject, 120, 80).gameObject;
-		Slide(settings, 20, 0, 0.2f);
+		ProtoSlide(settings, 20, 0, 0.2f);
 		Add<BtnOptionSettings>(settings);
 
 		// A settings sheet on the Default layer: its top 200 pixels show at the bottom of the screen,
@@ -60,11 +60,11 @@ public static partial class Scenes
 		Add<BtnBack>(Button(root, "Btn_Back", -560, 340, 120, 80));
 	}
 
-	static void Stage() { BackOnly("Stage"); }
+	static void Stage() { ProtoBack("Stage"); }
 
-	static void UpgradeTest() { BackOnly("Upgrade"); }
+	static void UpgradeTest() { ProtoBack("Upgrade"); }
 
-	static void BackOnly(string title)
+	static void ProtoBack(string title)
 	{
 		MainCamera();
 		GameObject root = Root();
@@ -72,7 +72,7 @@ public static partial class Scenes
 		Add<BtnBack>(Button(root, "Btn_Back", -560, 340, 120, 80));
 	}
 
-	static EnemyAI TutorialEnemy(GameObject root, string name, float x, float y, GameObject home)
+	static EnemyAI ProtoEnemy(GameObject root, string name, float x, float y, GameObject home)
 	{
 		UISprite s = Sprite(root, name, x, y, "Enemy_01_0");
 		Add<UISlider>(Child(s.gameObject, "Blood", 0, -60));
@@ -124,9 +124,9 @@ public static partial class Scenes
 		guide.Planet = planet.gameObject;
 		guide.planetAI = ai;
 
-		guide.enemyAI = TutorialEnemy(root, "Enemy", -300, 150, home);
+		guide.enemyAI = ProtoEnemy(root, "Enemy", -300, 150, home);
 		guide.Enemy = guide.enemyAI.gameObject;
-		guide.Enemy2 = TutorialEnemy(root, "Enemy2", -300, -100, home).gameObject;
+		guide.Enemy2 = ProtoEnemy(root, "Enemy2", -300, -100, home).gameObject;
 		guide.Enemy2.SetActive(false);
 		guide.StarY = Sprite(root, "StarY", 0, 250, "YellowStar").gameObject;
 	}
