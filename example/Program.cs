@@ -12,6 +12,8 @@ public static class Host
 	public static void Main(string[] args)
 	{
 		Start(args.Length > 0 ? args[0] : "PlayerPrefs.txt");
+		// A scene name after the prefs file opens that scene instead, as the editor plays the open scene.
+		if (args.Length > 1) { Application.LoadLevel(args[1]); Frames(1); }
 		string line;
 		while ((line = Console.ReadLine()) != null)
 			if (!Execute(line)) return;
