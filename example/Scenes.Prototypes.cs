@@ -17,7 +17,6 @@ public static partial class Scenes
 	{
 		MainCamera();
 		GameObject root = Root();
-		for (int i = 0; i < 30; i++) Engine.AddResource("Background/Background_000" + i, Tex("Background_000" + i));
 		Add<PlayBGEffectGame>(Texture(root, "Background", 0, 0).gameObject);
 		Add<ChangeScene>(Texture(root, "Transition", 0, 0).gameObject);
 		Add<BtnStart>(Button(root, "Btn_Start", 0, 0));

@@ -34,6 +34,7 @@ public static partial class Scenes
 		Engine.Build(() => {
 			for (int i = 0; i < 30; i++) Engine.AddResource("Transitions/Transitions_" + i, Tex("Transitions_" + i));
 			for (int i = 0; i < 10; i++) Engine.AddResource("Loading1280X800/Loading_000" + i, Tex("Loading_000" + i));
+		for (int i = 0; i < 30; i++) Engine.AddResource("Background/Background_000" + i, Tex("Background_000" + i));
 			RoundResources();
 		});
 	}
