@@ -84,6 +84,8 @@ namespace UnityEngine
 		/// <summary>Clears the whole world, scenes, assets, prefs and input, for a test.</summary>
 		public static void Reset()
 		{
+			// The old world's objects read as destroyed to whatever still holds them (static fields).
+			foreach (GameObject go in objects) go.destroyed = true;
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); loads.Clear();
 			resources.Clear(); scenes.Clear(); pending.Clear(); Errors.Clear();
 			layerNames = new string[32]; NameLayer(0, "Default"); NameLayer(5, "UI");
