@@ -190,7 +190,9 @@ public static partial class Scenes
 		Add<PowerControl>(new GameObject("PowerControl")).Power = Prefab(power);
 
 		// The end panel: score count-up, best score, experience and the two way-out buttons.
+		// In front of the planets, so its buttons are the colliders nearest the camera.
 		GameObject end = Sprite(root, "EndPanel", 0, 0, "EndPanel").gameObject;
+		end.transform.localPosition = new Vector3(0, 0, -10);
 		CalculationScore calc = Add<CalculationScore>(end);
 		calc.num_SP = Digits(end, "EndScore_", 80, 100, "W0");
 		calc.num_IA = Digits(end, "BestScore_", 80, 20, "W0");
