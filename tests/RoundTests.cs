@@ -63,6 +63,9 @@ public class RoundTests
 		Vector3 moved = Local(Play.Find("Planet_1"));
 		Assert.Equal(250, moved.magnitude, 0);
 		Assert.True(Vector3.Distance(planet, moved) > 50);
+		// Backdrops: the first panel went below the screen at 1.95 s and was put back on top (+8).
+		Assert.InRange(Play.Find("BackGround_0").transform.position.y, 4.9f, 5.5f);
+		Assert.Equal(63, Play.Get<LineRenderer>("DrawCircle").points.Count);
 
 		Play.Do("wait 0.3");
 		GameObject first = Assert.Single(Enemies);
@@ -257,6 +260,8 @@ public class RoundTests
 		Assert.Equal("LoadingScene", Application.loadedLevelName);
 		Play.Do("wait 1.2");
 		Assert.Equal("GamePlayTest", Application.loadedLevelName);
+		Play.Do("wait 3.2");
+		Assert.Equal("Enemy_01(Clone)", Assert.Single(Enemies).name);
 		Assert.Empty(Engine.Errors);
 	}
 
