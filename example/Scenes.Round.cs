@@ -82,7 +82,6 @@ public static partial class Scenes
 		return Prefab(go);
 	}
 
-	static readonly float[] enemySpawners = { -800, 560, 0, 600, 800, 560, 900, 0, 800, -560, 0, -600, -800, -560, -900, 0 };
 	static readonly float[] starSpawners = { -420, 220, 420, 220, 420, -220, -420, -220, 0, 320, 0, -320 };
 
 	static GameObject[] Points(GameObject root, string name, float[] xy)
@@ -131,7 +130,10 @@ public static partial class Scenes
 		state.Enemy2 = Resources.Load("Enemy_02") as GameObject;
 
 		EnemyFactory enemies = Add<EnemyFactory>(new GameObject("EnemyFactory"));
-		enemies.spawners = Points(root, "Spawner_", enemySpawners);
+		// Eight spawners on a ring off the screen's edges, 1000 pixels out.
+		float[] ring = new float[16];
+		for (int i = 0; i < 8; i++) { ring[2 * i] = 1000 * Mathf.Cos(i * Mathf.PI / 4); ring[2 * i + 1] = 1000 * Mathf.Sin(i * Mathf.PI / 4); }
+		enemies.spawners = Points(root, "Spawner_", ring);
 		enemies.enemyPrefab = Resources.Load("Enemy_01") as GameObject;
 		enemies.enemyPrefab_2 = Resources.Load("Enemy_02") as GameObject;
 		enemies.enemyPrefab_3 = Resources.Load("Enemy_03") as GameObject;
