@@ -85,7 +85,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			// The old world's objects read as destroyed to whatever still holds them (static fields).
-			foreach (GameObject go in objects) go.destroyed = true;
+			foreach (GameObject go in objects) { go.destroyed = true; foreach (Component c in go.components) c.destroyed = true; }
 			objects.Clear(); behaviours.Clear(); coroutines.Clear(); invokes.Clear(); destroys.Clear(); loads.Clear();
 			resources.Clear(); scenes.Clear(); pending.Clear(); Errors.Clear();
 			layerNames = new string[32]; NameLayer(0, "Default"); NameLayer(5, "UI");

@@ -19,10 +19,12 @@ namespace UnityEngine
 
 		public static bool operator ==(Object a, Object b)
 		{
-			bool an = ReferenceEquals(a, null) || a.destroyed, bn = ReferenceEquals(b, null) || b.destroyed;
+			bool an = IsNull(a), bn = IsNull(b);
 			if (an || bn) return an && bn;
 			return ReferenceEquals(a, b);
 		}
+		// A component made with new (no game object) reads as null, as in Unity.
+		static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed || (o is Component && ((Component)o).owner == null); }
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
 		public static implicit operator bool(Object o) { return o != null; }
 		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
