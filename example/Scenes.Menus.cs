@@ -69,8 +69,11 @@ public static partial class Scenes
 		SelectCamera pager = Add<SelectCamera>(new GameObject("SelectCamera"));
 		pager.tPos = page1;
 		pager.tPos2 = page2;
-		Box(Sprite(root, "Arrow_Left", -600, 0, "Arrow_Left").gameObject, 60, 120).tag = "CameraLeft";
-		Box(Sprite(root, "Arrow_Right", 600, 0, "Arrow_Right").gameObject, 60, 120).tag = "CameraRight";
+		// The arrows ride on the camera, so they stay on the screen on every page.
+		GameObject arrows = Child(cam.gameObject, "Arrows", 0, 0);
+		arrows.transform.localScale = root.transform.localScale;
+		Box(Sprite(arrows, "Arrow_Left", -600, 0, "Arrow_Left").gameObject, 60, 120).tag = "CameraLeft";
+		Box(Sprite(arrows, "Arrow_Right", 600, 0, "Arrow_Right").gameObject, 60, 120).tag = "CameraRight";
 
 		Add<SelectInterfaceStart>(Texture(root, "SelectInterfaceStart", 0, 0).gameObject);
 		Add<ChangeSceneSelectToFirst>(Texture(root, "ChangeSceneSelectToFirst", 0, 0).gameObject);

@@ -94,7 +94,7 @@ public class GreenBlueRangeAttack : MonoBehaviour {
 		effect.SetActive(true);
 		// The hit lands 2 - 0.5 × level seconds after the effect shows. Level 1 gives 1.5 s, and
 		// level 4 gives no wait.
-		yield return new WaitForSeconds( 2 - PlayerPrefs.GetInt("Leval_or") * 0.5f);
+		yield return new WaitForSeconds( 2 - PlayerPrefs.GetInt("Leval_gb") * 0.5f);
 		RangeAttack();
 		yield return new WaitForSeconds(0.2f);
 		// The object is removed 0.2 s after the hit.

@@ -239,8 +239,8 @@ public class MonPlanet : MonoBehaviour {
 	}
 	void OnTriggerEnter2D(Collider2D other){
 		//被击中的地方执行的事
-		if(!monProtection && other.tag == "Enemy"){
-			// Hits are ignored while the shield is up.
+		if(!monProtection && other.tag == "Enemy" && blood > 0){
+			// Hits are ignored while the shield is up, and once the blood is gone, so blood stops at 0.
 			blood -= bloodDamage;
 			gameObject.audio.Play();
 			damage.SetActive(true);

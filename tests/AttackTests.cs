@@ -193,6 +193,19 @@ public class AttackTests
 		Assert.Empty(Engine.Errors);
 	}
 
+	[Fact]
+	public void TheBubbleWaitsByTheGreenBluePlanetsLevel()
+	{
+		Round();
+		PlayerPrefs.SetInt("Leval_gb", 3);
+		Stroke("YBB");
+		EnemyAI inside = Enemy(X, Y, 10000, 1);
+		Play.Do("up", "wait 0.46");
+		Assert.Equal(10000, inside.hp);
+		Play.Do("wait 0.06");
+		Assert.Equal(100, inside.hp, 0);
+	}
+
 	/// <summary>
 	/// Pixels two marching enemies (80 a second) close on the home planet in the second after the
 	/// attack: one where the stroke ends, one 500 pixels below it.

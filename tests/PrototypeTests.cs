@@ -68,12 +68,14 @@ public class PrototypeTests
 		Play.Do("wait 2");
 		Assert.Equal("GamePlayTest", Application.loadedLevelName);
 
-		// SelectScene: the arrows page the camera one screen right and back.
+		// SelectScene: the arrows ride on the screen's edges and page the camera right, right, left, left.
 		Play.Load("SelectScene");
-		Play.Do("tap Arrow_Right", "wait 1.1");
-		Assert.Equal(3.2f, Camera.main.transform.position.x, 3);
-		Play.Do("tap Arrow_Left", "wait 1.1");
-		Assert.Equal(0f, Camera.main.transform.position.x, 3);
+		float[] pages = { 3.2f, 6.4f, 3.2f, 0 };
+		for (int i = 0; i < 4; i++)
+		{
+			Play.Do(i < 2 ? "click 1240 400" : "click 40 400", "wait 1.1");
+			Assert.Equal(pages[i], Camera.main.transform.position.x, 3);
+		}
 
 		// TestScene_3 loads TestScene_4 through LoadingScene on a press; StartGame swaps its sprite
 		// on press and loads TestScene_3 on release.

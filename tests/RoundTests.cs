@@ -294,6 +294,23 @@ public class RoundTests
 	}
 
 	[Fact]
+	public void FourEnemiesLandingTheLastHitsTogetherEndTheRoundOnce()
+	{
+		Play.Start();
+		PlayerPrefs.SetInt("MonLevel", 1);
+		PlayerPrefs.SetInt("MonEXP", 0);
+		Application.LoadLevel("GamePlayTest");
+		Play.Do("frames 2");
+		Score.score = 20;
+		Hit(4);
+		Assert.Equal(0, GameState.monBlood);
+		Until(() => PlayerPrefs.GetInt("MonEXP") == 20, 5);
+		Play.Do("tap Btn_ToSelect", "wait 1.2");
+		Assert.Equal("SelectScene", Application.loadedLevelName);
+		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
 	public void PoolManagerReusesItsOwnInstancesAndDestroysTheRest()
 	{
 		Play.Load("GamePlayTest");
