@@ -75,14 +75,17 @@ public class ButtonManager : MonoBehaviour
 		
 		if(Input.GetMouseButtonUp(0))
 		{						
-			// Reverses the press tweens taken in CheckBtn; tScale and tColor must be set, which
-			// only happens when isTouch was set after finding a TweenScale.
+			// Reverses the press tweens taken in CheckBtn; tScale is set whenever isTouch is, tColor
+			// only once a button with a TweenColor has been pressed.
 			if(isTouch)
 			{
 				isTouch = false;
 					
 				tScale.PlayReverse();			
-				tColor.PlayReverse();
+				if(tColor != null)
+				{
+					tColor.PlayReverse();
+				}
 			}
 		
 			Vector3 worldMousePos = Input.mousePosition;				

@@ -39,6 +39,7 @@ public class CreatePlanet : MonoBehaviour, BaseState
 				worldMousePos = Camera.main.ScreenToWorldPoint(worldMousePos);
 				worldMousePos.z = 0.0f; 									
 				
+				Planet = Instantiate(planet, worldMousePos, Quaternion.identity) as GameObject;
 				canCreate = true;
 				readyCreate = false;			
 			}
@@ -56,7 +57,7 @@ public class CreatePlanet : MonoBehaviour, BaseState
 			worldMousePos = Camera.main.ScreenToWorldPoint(worldMousePos);
 			worldMousePos.z = 0.0f; 									
 			
-			// Planet must already be assigned; it is moved, not spawned here.
+			// Planet is the copy of the planet prefab made when the drag started.
 			Planet.transform.position = worldMousePos;
 		
 			// Create the planet

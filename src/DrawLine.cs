@@ -73,7 +73,7 @@ public class DrawLine : MonoBehaviour {
 		// If no prefab is assigned in the Inspector, the "line" asset from Resources is loaded
 		// instead.
 		if(line == null){
-			line = Resources.Load("line") as LineRenderer;
+			line = (Resources.Load("line") as GameObject).GetComponent<LineRenderer>();
 		}
 		//ラインレンダーのオブヘブジェクト実例化
 		readyCreate = true;

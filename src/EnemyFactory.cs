@@ -225,10 +225,9 @@ public class EnemyFactory : MonoBehaviour
 				}
 				catch
 				{
-					// A list entry that throws, such as a destroyed object, makes this attempt
-					// retry.
-					rangeInEnemy = true;	
-					break;
+					// A list entry that throws, such as a destroyed object, holds no place and is
+					// skipped.
+					continue;
 				}
         	}
 			

@@ -179,7 +179,8 @@ public class GlobalSave : MonoBehaviour {
 	/// volume.
 	/// </summary>
 	void ChangeClip(AudioClip clip){
-		
+		// A fade still running would fight the new one, so it is stopped first.
+		StopAllCoroutines ();
 		aSource.volume = 0 ;
 		StartCoroutine (MusicAddVolum ());
 		aSource.volume += 0.1f;

@@ -12,6 +12,7 @@ public class Loading : MonoBehaviour {
 		
 	void Start() {
 		changeScene = false;
+		loadingDown = false;
 		StartCoroutine(loadScene());
 	}
 

@@ -42,6 +42,7 @@ public class Loading2 : MonoBehaviour
 			}
 			catch { 
 				textureNum=0;
+				uiTexture.mainTexture = IconPhone[textureNum];
 			}
 		}
 	}

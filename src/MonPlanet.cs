@@ -87,7 +87,7 @@ public class MonPlanet : MonoBehaviour {
 			GetMousePos();
 			if(gameObject.collider2D.OverlapPoint(pos)){	
 				// The first tap starts a 1 s window, and StopNext resets the count when it closes.
-				// Reaching 5 taps inside that window cancels the reset.
+				// Reaching 5 taps inside that window cancels the reset and starts the count anew.
 				if(!b_nextLevel && clickNum == 0){
 					Invoke("StopNext",1);
 				}
@@ -95,6 +95,7 @@ public class MonPlanet : MonoBehaviour {
 				if(clickNum == 5 && !b_nextLevel){
 					CancelInvoke("StopNext");
 					b_nextLevel = true;
+					clickNum = 0;
 				}
 			}
 		}
@@ -161,6 +162,7 @@ public class MonPlanet : MonoBehaviour {
 		buffYellow.SetActive(true);
 		buffRed.SetActive(false);
 		buffBlue.SetActive(false);
+		StopAllCoroutines();
 		StartCoroutine(BuffState(6));
 	}
 	void BonusDamage(){
@@ -172,6 +174,7 @@ public class MonPlanet : MonoBehaviour {
 		buffRed.SetActive(true);
 		buffYellow.SetActive(false);
 		buffBlue.SetActive(false);
+		StopAllCoroutines();
 		StartCoroutine(BuffState(6));
 	}
 	void ChangPlanetCD(){
@@ -183,12 +186,13 @@ public class MonPlanet : MonoBehaviour {
 		buffBlue.SetActive(true);
 		buffRed.SetActive(false);
 		buffYellow.SetActive(false);
+		StopAllCoroutines();
 		StartCoroutine(BuffState(8));	
 	}
 	/// <summary>
 	/// After waitTime, each overlay loses 0.1 alpha every 0.05 s, in the order blue, red, yellow.
-	/// From 0.3 that takes 3 steps, about 0.15 s each. Then all buff state is reset, including any
-	/// buff started later that is still showing.
+	/// From 0.3 that takes 3 steps, about 0.15 s each. Then all buff state is reset. A new buff
+	/// stops the timer of the one before, so the reset comes when the latest buff ends.
 	/// </summary>
 	IEnumerator BuffState(float waitTime){
 		yield return new WaitForSeconds(waitTime);

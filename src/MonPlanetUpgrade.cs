@@ -27,7 +27,7 @@ public class MonPlanetUpgrade : MonoBehaviour {
         monLevel = PlayerPrefs.GetInt("MonLevel");
         monExp = PlayerPrefs.GetInt("MonEXP");
 
-        // Levels above 30 match no case in ChangeMaxExp, so monMaxExp keeps its previous value.
+        // Levels above 30 cost as much as level 30.
         ChangeMaxExp();
 	}
 	
@@ -102,7 +102,7 @@ public class MonPlanetUpgrade : MonoBehaviour {
     }
     
     /// <summary>
-    /// The cost grows in steps, for example 200 at level 1, 1000 at 12 and 7000 at 30.
+    /// The cost grows in steps, for example 200 at level 1, 1000 at 12 and 7000 from 30 on.
     /// </summary>
     private void ChangeMaxExp()
     {
@@ -196,6 +196,7 @@ public class MonPlanetUpgrade : MonoBehaviour {
                 monMaxExp = 6500;
                 break;
             case 30:                
+            default:
                 monMaxExp = 7000;
                 break;
         }

@@ -94,8 +94,7 @@ public class OrangeRedRangeAttack : MonoBehaviour {
 			// minDistance is used as an index into the enemy list.
 			minDistance.Add(Vector2.Distance(transform.position, touchPos));
 			
-			// The bullet coroutine starts only on the last enemy; with no enemies, nothing is
-			// fired.
+			// The bullet coroutine starts on the last enemy.
 			if (i == listCount - 1)
 			{
 				GameState.bulletNum = 0;
@@ -103,6 +102,11 @@ public class OrangeRedRangeAttack : MonoBehaviour {
 				StartCoroutine(FireBullet());
 			}
 			
+		}
+		// With no enemies the volley fires nothing, but still ends and removes the attack.
+		if (listCount == 0)
+		{
+			StartCoroutine(FireBullet());
 		}
 
 	}
@@ -155,6 +159,12 @@ public class OrangeRedRangeAttack : MonoBehaviour {
 				if (isDie)
 				{
 					minDistance.RemoveAt(minList);
+				}
+				else
+				{
+					// An enemy that survives the hit goes behind every other, so the next bullet
+					// picks another one.
+					minDistance[minList] = float.MaxValue;
 				}
 
 			}

@@ -20,7 +20,8 @@ public class PlayBGEffectGame : MonoBehaviour
 		IconPhone = new Texture2D[maxItem];
 		uiTexture = GetComponent<UITexture>();
 		StartTime = Time.time;
-		for(int i=minItem;i<maxItem;i++){
+		// Every frame is loaded, since the loop wraps to 0 whatever minItem starts at.
+		for(int i=0;i<maxItem;i++){
 			IconPhone[i] = Resources.Load("Background/Background_000"+i) as Texture2D;
 		}
 	}

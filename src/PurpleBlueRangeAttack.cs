@@ -42,8 +42,8 @@ public class PurpleBlueRangeAttack : MonoBehaviour {
 	
 	public  void PlayUpdate()
 	{
-		// playDone starts true and is set again by RangeAttack, so every PlayUpdate call runs
-		// another pass.
+		// playDone starts true and RangeAttack clears it, so only the first PlayUpdate call runs
+		// a pass.
 		if (playDone)
 		{
 			RangeAttack();
@@ -71,7 +71,7 @@ public class PurpleBlueRangeAttack : MonoBehaviour {
 	
 	public void RangeAttack()
 	{
-		playDone = true;
+		playDone = false;
 		effect.SetActive(true);
 		int listCount = GameState.GetEnemyObjList.Count;
 		for (int i = 0; i < listCount; ++i)

@@ -157,9 +157,12 @@ public class PurpleRangeAttack : MonoBehaviour {
 				listCount = GameState.GetEnemyObjList.Count;
 				if (isDie)
 				{
-					// Only a dead target's distance is removed; a survivor stays and is passed
-					// over through the stage_onLightning check.
 					minDistance.RemoveAt(minList);
+				}
+				else
+				{
+					// A survivor goes behind every other, so the next strike picks another one.
+					minDistance[minList] = float.MaxValue;
 				}
 				
 			}

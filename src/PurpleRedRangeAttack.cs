@@ -82,7 +82,7 @@ public class PurpleRedRangeAttack : MonoBehaviour {
 	
 	public void RangeAttack()
 	{
-		playDone = true;
+		playDone = false;
 		effect.SetActive(true);
 		int listCount = GameState.GetEnemyObjList.Count;
 		for (int i = 0; i < listCount; ++i)

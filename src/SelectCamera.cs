@@ -37,9 +37,10 @@ public class SelectCamera : MonoBehaviour
 					if(thisPos==2){
 						tPos2.PlayForward();	
 					}
-					// thisPos changes on every right tap even at position 3, so later taps need as
-					// many left taps to come back.
-					thisPos++;
+					// thisPos stays within 1 to 3.
+					if(thisPos<3){
+						thisPos++;
+					}
 					isTouch = true;
 				}
 				
@@ -50,9 +51,9 @@ public class SelectCamera : MonoBehaviour
 					if(thisPos==3){
 						tPos2.PlayReverse();	
 					}	
-					// Likewise, left taps at position 1 drop thisPos below 1 without moving the
-					// camera.
-					thisPos--;
+					if(thisPos>1){
+						thisPos--;
+					}
 					isTouch = true;
 				}
 			}

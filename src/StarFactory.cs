@@ -81,8 +81,8 @@ public class StarFactory : MonoBehaviour
         		GetEnemyPosition.x = GameState.GetEnemyObjList[i].transform.position.x;
         		GetEnemyPosition.y = GameState.GetEnemyObjList[i].transform.position.y;
 				
-				// A star whose collider covers an enemy is destroyed and retried elsewhere; if
-				// every spawner stays covered this loop never ends.
+				// A star whose collider covers an enemy is destroyed and retried elsewhere on the
+				// next frame.
 				if(star.collider2D.OverlapPoint(GetEnemyPosition))
 				{
 					rangeInEnemy = true;					
@@ -93,7 +93,7 @@ public class StarFactory : MonoBehaviour
 			
 			if(rangeInEnemy)
 			{
-				
+				yield return null;
 			}
 			else
 			{

@@ -57,7 +57,7 @@ public class Tutorial_1: MonoBehaviour {
 			//不移动攻击一下
 			if(planetAI.planetAttackState != 0){
 				i = 30;
-				if(i == 31){
+				if(i == 30){
 					img[2].GetComponent<TweenAlpha>().PlayReverse();
 					Destroy(Enemy.gameObject, 1);
 				}

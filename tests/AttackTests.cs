@@ -155,6 +155,9 @@ public class AttackTests
 		Assert.False(anim.enabled);
 		Play.Do("up");
 		Assert.True(anim.enabled);
+		// With no enemy about, every attack still ends and removes itself.
+		Play.Do("wait 8");
+		Assert.Empty(Attacks());
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -172,12 +175,12 @@ public class AttackTests
 	[InlineData("Y", 9920, 10000)]
 	[InlineData("YY", 9840, 10000)]
 	[InlineData("YYY", 9840, 10000)]
-	[InlineData("RB", 4200, 10000)] // lightning: the nearest enemy, 58% of max HP
+	[InlineData("RB", 4200, 4200)] // lightning: 58% of max HP to each enemy, nearest first
 	[InlineData("BRR", 6360, 10000)] // poison: 7 pulses of 520
 	[InlineData("RBB", 0, 10000)] // bug: dies after 1.7 s
 	[InlineData("YR", -500, 10000)] // burn: 35% of max HP a pulse, dead at the third
 	[InlineData("RYY", 4000, 10000)] // wind: 5 pulses of 1200
-	[InlineData("YRR", 9520, 10000)] // bullets: the nearest enemy, 480
+	[InlineData("YRR", 9520, 9520)] // bullets: 480 to each enemy, nearest first
 	[InlineData("BY", 3100, 10000)] // 3 pulses of 23% of max HP
 	[InlineData("BYY", 8560, 10000)] // seal: 3 pulses of 480
 	[InlineData("YBB", 100, 10000)] // bubble: 99% of HP after 1.5 s
@@ -261,6 +264,43 @@ public class AttackTests
 		Assert.Null(Play.Find(buff));
 		Assert.Equal(1, GameState.changPlanetCD);
 		Assert.Equal(0, GameState.bonusDamage);
+	}
+
+	[Fact]
+	public void ALaterBuffKeepsItsWholeTime()
+	{
+		Round();
+		Stroke("YYY");
+		Play.Do("up", "wait 4");
+		Stroke("RRR");
+		Play.Do("up", "wait 5");
+		Assert.NotNull(Play.Find("BuffRed"));
+		Assert.Equal(5, GameState.bonusDamage);
+		Play.Do("wait 1.5");
+		Assert.Null(Play.Find("BuffRed"));
+		Assert.Equal(0, GameState.bonusDamage);
+	}
+
+	/// <summary>An attack played again makes no second pass: one bug speed-up, seven poison pulses.</summary>
+	[Fact]
+	public void AnAttackPlayedAgainHitsOnce()
+	{
+		Round();
+		Stroke("RBB");
+		EnemyAI bugged = Enemy(X, Y, 10000, 2);
+		Play.Do("up");
+		Play.Get<PurpleBlueRangeAttack>("Attack_PurpleBlue(Clone)").PlayUpdate();
+		float a = bugged.transform.localPosition.magnitude;
+		Play.Do("wait 1");
+		Assert.InRange(a - bugged.transform.localPosition.magnitude, 198, 202);
+
+		Round();
+		Stroke("BRR");
+		EnemyAI poisoned = Enemy(X, Y, 10000, 1);
+		Play.Do("up");
+		Play.Get<PurpleRedRangeAttack>("Attack_PurpleRed(Clone)").PlayUpdate();
+		Play.Do("wait 8");
+		Assert.Equal(6360, poisoned.hp, 0);
 	}
 
 	/// <summary>Touched planets turn white and the i-th takes a colour after (i+1)*0.5 times the change CD (Blue3 makes it 0.3).</summary>

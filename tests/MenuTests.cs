@@ -25,6 +25,8 @@ public class MenuTests
 		Play.Do("tap Btn_Star", "frames 2", "tap Btn_Start", "wait 1.5");
 		Assert.Equal("GamePlayTest", Application.loadedLevelName);
 		Assert.Equal("PlayScene", music.clip.name);
+		Play.Do("wait 5");
+		Assert.Equal(1, music.volume, 3);
 	}
 
 	[Fact]
@@ -89,7 +91,7 @@ public class MenuTests
 		Assert.Equal("GamePlayTest", Application.loadedLevelName);
 
 		Play.Load("SelectScene");
-		Play.Do("tap Btn_Start", "frames 2", "click 640 400", "frames 3");
+		Play.Do("tap Btn_Start", "frames 4", "click 640 400", "frames 3");
 		Assert.Equal("GamePlayTest", Application.loadedLevelName);
 	}
 }

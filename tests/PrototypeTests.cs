@@ -32,12 +32,13 @@ public class PrototypeTests
 		return Play.Find("UI Root");
 	}
 
-	/// <summary>A planet to drag, set as the state GameState runs, as a caller would.</summary>
-	static CreatePlanet Placing(GameObject root)
+	/// <summary>A planet prefab to place, set as the state GameState runs, as a caller would.</summary>
+	static CreatePlanet Placing()
 	{
 		CreatePlanet create = Scenes.Add<CreatePlanet>(new GameObject("CreatePlanet"));
-		create.Planet = Scenes.Sprite(root, "NewPlanet", 0, 0, "PN_Complete").gameObject;
-		Scenes.Add<CircleCollider2D>(create.Planet).radius = 50;
+		GameObject planet = Scenes.Sprite(null, "NewPlanet", 0, 0, "PN_Complete").gameObject;
+		Scenes.Add<CircleCollider2D>(planet).radius = 0.125f;
+		create.planet = Scenes.Prefab(planet);
 		GameState.GetInstance.stateMachine.SetCurrenState(create);
 		return create;
 	}
@@ -95,9 +96,17 @@ public class PrototypeTests
 	[Fact]
 	public void Job13_TransitionsAndBackdrops()
 	{
+		// A backdrop set to start further on still shows the first frames once it wraps.
+		BtnStart.ChangeScene = false;
+		Play.Start();
+		Application.LoadLevel("StartTest");
+		Play.Do("frames 1");
+		Play.Get<PlayBGEffectGame>("Background").minItem = 28;
+		Play.Do("wait 2.5");
+		Assert.Equal("Background_0000", Shown("Background"));
+
 		// StartTest: the backdrop cycles a frame a second and pauses while the transition plays
 		// into the preloaded SelectScene.
-		BtnStart.ChangeScene = false;
 		SelectScene.ChangeScene = false;
 		Play.Load("StartTest");
 		Play.Do("wait 2.5");
@@ -220,8 +229,8 @@ public class PrototypeTests
 		Play.Do("wait 0.3");
 		Assert.Null(Play.Find("TestRange"));
 
-		// CreatePlanet drags the planet and keeps it on a free spot.
-		CreatePlanet create = Placing(root);
+		// CreatePlanet drags a copy of the planet and keeps it on a free spot.
+		CreatePlanet create = Placing();
 		Play.Do("down 900 600", "move 1000 650", "up");
 		Assert.Equal(0.9f, create.Planet.transform.position.x, 3);
 		Assert.Equal(0.625f, create.Planet.transform.position.y, 3);
@@ -272,11 +281,16 @@ public class PrototypeTests
 	[InlineData("Enemy")]
 	public void CreatePlanet_RefusesAnOccupiedSpot(string occupant)
 	{
-		CreatePlanet create = Placing(TutorialRound());
+		TutorialRound();
+		CreatePlanet create = Placing();
 		Vector3 p = Camera.main.WorldToScreenPoint(Play.Find(occupant).transform.position);
 		Play.Do("down 900 600", "move " + (int)p.x + " " + (int)p.y, "up");
 		Assert.True(create.Planet == null);
 		Assert.Single(GameState.GetGameObjList);
+		// Set again, it places a new copy on a free spot.
+		GameState.GetInstance.stateMachine.SetCurrenState(create);
+		Play.Do("down 900 600", "move 1000 650", "up");
+		Assert.Contains(create.Planet, GameState.GetGameObjList);
 	}
 
 	[Theory]

@@ -274,6 +274,7 @@ public class RoundTests
 	[InlineData(100, 1, 190, 150, 150, 2, 140, 1)]
 	[InlineData(0, 1, 0, 460, 460, 3, 10, 2)]
 	[InlineData(0, 55, 7, 30, 30, 55, 7, 0)]
+	[InlineData(0, 31, 0, 30, 30, 31, 30, 0)]
 	public void EndOfRoundSavesBestScoreAndExperience(int best, int level, int exp, int score, int newBest, int newLevel, int newExp, int points)
 	{
 		Play.Start();
@@ -308,6 +309,30 @@ public class RoundTests
 		Play.Do("tap Btn_ToSelect", "wait 1.2");
 		Assert.Equal("SelectScene", Application.loadedLevelName);
 		Assert.Empty(Engine.Errors);
+	}
+
+	[Fact]
+	public void AStarWaitsWhileEnemiesStandOnEverySpawner()
+	{
+		Play.Load("GamePlayTest");
+		StarFactory stars = Play.Get<StarFactory>("StarFactory");
+		int count = GameState.GetStarObjList.Count;
+		List<GameObject> guards = new List<GameObject>();
+		foreach (GameObject spawner in stars.spawners)
+		{
+			GameObject e = PoolManager.Spawn("Enemy_01");
+			e.transform.localPosition = spawner.transform.localPosition;
+			AI(e).state = 1;
+			Enemies.Add(e);
+			guards.Add(e);
+		}
+		stars.currentCD = StarFactory.CD;
+		Play.Do("frames 5");
+		Assert.Equal(count, GameState.GetStarObjList.Count);
+		guards[0].transform.localPosition += new Vector3(0, 300, 0);
+		Play.Do("wait 1");
+		Assert.Equal(count + 1, GameState.GetStarObjList.Count);
+		Assert.Equal(stars.spawners[0].transform.position, GameState.GetStarObjList.Last().transform.position);
 	}
 
 	[Fact]
