@@ -2,7 +2,7 @@ using System.IO;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 1 to 3: boot, menu navigation and loading, through the host's scenes.</summary>
+/// <summary>Boot, menu navigation and loading, through the host's scenes.</summary>
 public class MenuTests
 {
 	[Fact]

@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>The prototype scenes and the small scripts (jobs 12 to 16), then the rules they rest on.</summary>
+/// <summary>The prototype scenes and the small scripts, then the rules they rest on.</summary>
 public class PrototypeTests
 {
 	static string Output(Action run)
@@ -44,7 +44,7 @@ public class PrototypeTests
 	}
 
 	[Fact]
-	public void Job12_PrototypeButtons()
+	public void PrototypeButtonsActOnPressAndRelease()
 	{
 		// StartTest: the option panel toggles, the settings button slides while held, the sheet
 		// rises 3 units and comes back, and Start goes through LoadingScene to the round.
@@ -94,7 +94,7 @@ public class PrototypeTests
 	}
 
 	[Fact]
-	public void Job13_TransitionsAndBackdrops()
+	public void TransitionsAndBackdropsRunTheirFrames()
 	{
 		// A backdrop set to start further on still shows the first frames once it wraps.
 		BtnStart.ChangeScene = false;
@@ -162,7 +162,7 @@ public class PrototypeTests
 	}
 
 	[Fact]
-	public void Job14_ScreenFitting()
+	public void ScreensFitTheDesignSize()
 	{
 		Play.Load("StartTest");
 		Assert.Equal(800, Play.Get<UIRoot>("UI Root").manualHeight);
@@ -176,7 +176,7 @@ public class PrototypeTests
 	}
 
 	[Fact]
-	public void Job15_GuidedTutorial()
+	public void GuidedTutorialStepsThroughItsClicks()
 	{
 		Play.Load("Tutorial_6");
 		Assert.Null(Play.Find("Planet"));
@@ -197,7 +197,7 @@ public class PrototypeTests
 	}
 
 	[Fact]
-	public void Job16_PublicCallsNothingMakes()
+	public void PublicCallsNothingInTheGameMakes()
 	{
 		GameControl.thisLevel = 0;
 		string log = Output(() => Play.Load("StartTest"));

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 4 to 6: planet upgrade, achievements and tutorial pages, through the host's scenes.</summary>
+/// <summary>Planet upgrade, achievements and tutorial pages, through the host's scenes.</summary>
 public class ScreensTests
 {
 	/// <summary>A fresh world, the saved values given as "Key=value", then the scene loaded.</summary>
