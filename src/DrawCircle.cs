@@ -27,7 +27,7 @@ public class DrawCircle : MonoBehaviour
         Vector3 pos0 = new Vector3();
         // Adding 0.1 repeatedly accumulates float error, so the loop may run one more or one fewer
         // time than size.
-        for (float theta = 0; theta < 2 * Mathf.PI; theta += 0.1f)
+        for (float theta = 0; theta < 2 * Mathf.PI; theta += theta_scale)
         {
             Vector3 pos = new Vector3();
             pos.x = radius * Mathf.Cos(theta);

@@ -23,9 +23,8 @@ public class PowerControl: MonoBehaviour {
 			if( col1 == null){
 				return;
 			}else if(col1.tag != null){
-				Collider2D tag = col1;
 				// Pressing on the planet spawns Power at the touch point on the z = 0 plane.
-				if(tag.tag == "MonPlanet"){
+				if(col1.tag == "MonPlanet"){
 					Vector3 pos = Input.mousePosition;//鼠标的位置
 					pos.z = -Camera.main.transform.position.z;//z轴的值-相机在z轴的位置
 					pos = Camera.main.ScreenToWorldPoint(pos);//转换为游戏内坐标

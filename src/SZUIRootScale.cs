@@ -26,7 +26,7 @@ public class SZUIRootScale : MonoBehaviour {
 			int height = Mathf.FloorToInt(aspectRatioWidth / curRatio);
 			// E.g. design 1280x720 on a 4:3 screen: 1280 / 1.333 = 960, rounded down to a multiple
 			// of 10.
-			root.manualHeight = (int)(height / 10)*10 ;
+			root.manualHeight = (height / 10)*10 ;
 		} 
 		else {
 			root.manualHeight = aspectRatioHeight;

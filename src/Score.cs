@@ -70,7 +70,7 @@ public class Score : MonoBehaviour
 			score += 1*isRun;
 			GameState.ageScore = score;
 			CalculateScore();
-			yield return new WaitForSeconds(1f*(1));
+			yield return new WaitForSeconds(1f);
 		}
 		yield return null;
 	}

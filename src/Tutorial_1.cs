@@ -41,7 +41,7 @@ public class Tutorial_1: MonoBehaviour {
             img[1].SetActive(true);
 		}
 		
-		if(planetAI.state == 2){
+		if(planetAI.state == (int)PlanetStateMachine.ObjectStateEnum.Move){
 			// Once planetAI.state is 2, i is forced to 20 every frame, so clicks no longer reach
 			// steps 1 or 2.
 			i = 20;//为了让第一次移动后不做操作;
@@ -55,7 +55,7 @@ public class Tutorial_1: MonoBehaviour {
 				}
 			}
 			//不移动攻击一下
-			if(planetAI.planetAttackState != 0){
+			if(planetAI.planetAttackState != (int)PlanetStateMachine.PlanetAttackEnum.White){
 				i = 30;
 				if(i == 30){
 					img[2].GetComponent<TweenAlpha>().PlayReverse();
