@@ -66,16 +66,16 @@ public class PlanetAI : MonoBehaviour {
             if(planetAttackState == 0)
             {
                 // Yields 1, 2 or 3.
-                int ii = Random.Range(1, 4);
-                if (ii == 1)
+                int pick = Random.Range(1, 4);
+                if (pick == 1)
                 {
                     ChangeYellow();
                 }
-                if (ii == 2)
+                if (pick == 2)
                 {
                     ChangeYellow();
                 }
-                if (ii == 3)
+                if (pick == 3)
                 {
                     ChangeYellow();
                 }
