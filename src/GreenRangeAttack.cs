@@ -93,7 +93,7 @@ public class GreenRangeAttack : MonoBehaviour {
 				float tarEnemyMaxHP = currentTarget.GetComponent<EnemyAI>().maxHp;
 				// Damage is a share of max HP: 13% plus 10% per level, so at level 2 an enemy with
 				// 1000 max HP loses 330 per pulse.
-				isDie = currentTarget.GetComponent<EnemyAI>().SetHP(-tarEnemyMaxHP*((0.13f + 0.10f*PlayerPrefs.GetInt("Leval_green"))) );
+				isDie = currentTarget.GetComponent<EnemyAI>().SetHP(-tarEnemyMaxHP*(0.13f + 0.10f*PlayerPrefs.GetInt("Leval_green")) );
 				
 			}
 			else

@@ -88,7 +88,6 @@ public class GreenYellowRangeAttack : MonoBehaviour {
 			if (gameObject.collider2D.OverlapPoint(touchPos))//碰撞 检测 一定要有collider2D 需要检查
 			{
 				
-				float tarEnemyMaxHP = tarEnemy.maxHp;
 				// Flat damage scaled by level: -600 times level times 0.8, plus -600 times
 				// bonusDamage; at level 3 with no bonus this is -1440.
 				isDie = tarEnemy.SetHP(attackDamage*PlayerPrefs.GetInt("Leval_gy")*0.8f + attackDamage*GameState.bonusDamage);

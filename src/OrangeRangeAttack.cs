@@ -87,7 +87,7 @@ public class OrangeRangeAttack : MonoBehaviour {
 				float tarEnemyMaxHP = EnemyStatus.maxHp;
 				// 25% of max HP plus 10% per level each pulse; at level 1 a 400 HP enemy loses 140
 				// per pulse, 700 over five pulses.
-				isDie = EnemyStatus.SetHP(-tarEnemyMaxHP*((0.25f + 0.10f*PlayerPrefs.GetInt("Leval_orange"))) );
+				isDie = EnemyStatus.SetHP(-tarEnemyMaxHP*(0.25f + 0.10f*PlayerPrefs.GetInt("Leval_orange")) );
 			}
 			else
 			{

@@ -88,7 +88,6 @@ public class OrangeRedRangeAttack : MonoBehaviour {
                 break;
             }			
 			currentTarget = GameState.GetEnemyObjList[i];
-			EnemyAI tarEnemy = currentTarget.GetComponent<EnemyAI>();
 			distanceObjList.Add(currentTarget);
 			// Distances are stored in the same order as the enemy list, so an index into
 			// minDistance is used as an index into the enemy list.

@@ -86,7 +86,6 @@ public class OrangeYellowRangeAttack : MonoBehaviour {
 				// The wind flag follows the enemy's position: set while inside, cleared as soon as
 				// it is outside.
 				EnemyStatus.stage_onWind = true;
-				float tarEnemyMaxHP = EnemyStatus.maxHp;
 				// -1500 times level times 0.8 plus -1500 times bonusDamage; at level 1 with no
 				// bonus this is -1200 per pulse, -6000 over five pulses.
 				isDie = EnemyStatus.SetHP(attackDamage*PlayerPrefs.GetInt("Leval_oy")*0.8f + attackDamage*GameState.bonusDamage);

@@ -89,7 +89,6 @@ public class PurpleRangeAttack : MonoBehaviour {
 				break;	
 			}
 			currentTarget = GameState.GetEnemyObjList[i];
-			EnemyAI tarEnemy = currentTarget.GetComponent<EnemyAI>();
 			distanceObjList.Add(currentTarget);
 			minDistance.Add(Vector2.Distance(transform.position, touchPos));
 			// Only the last index starts the chain, so the coroutine runs once per cast and never
@@ -149,9 +148,9 @@ public class PurpleRangeAttack : MonoBehaviour {
 			tarEnemy = currentTarget.GetComponent<EnemyAI>();
 			if (!tarEnemy.stage_onLightning)
 			{
-				float hp = tarEnemy.maxHp;
+				float tarEnemyMaxHP = tarEnemy.maxHp;
 				// 50% of max HP plus 8% per level; at level 5 a strike removes 90% of max HP.
-				isDie = tarEnemy.SetHP(-hp*((0.5f + 0.08f*PlayerPrefs.GetInt("Leval_purple"))) );
+				isDie = tarEnemy.SetHP(-tarEnemyMaxHP*(0.5f + 0.08f*PlayerPrefs.GetInt("Leval_purple")) );
 				tarEnemy.stage_onLightning = true;
 	
 				listCount = GameState.GetEnemyObjList.Count;

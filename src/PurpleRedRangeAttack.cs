@@ -100,7 +100,6 @@ public class PurpleRedRangeAttack : MonoBehaviour {
 			{
 				canMove = true;
 				tarEnemy.stage_onPoison = true;
-				float tarEnemyMaxHP = tarEnemy.maxHp;
 				// -650 times level times 0.8 plus -650 times bonusDamage; at level 2 with no bonus
 				// this is -1040 per pulse.
 				isDie = tarEnemy.SetHP(attackDamage*PlayerPrefs.GetInt("Leval_pr")*0.8f+attackDamage*GameState.bonusDamage);
