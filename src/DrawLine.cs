@@ -219,20 +219,19 @@ public class DrawLine : MonoBehaviour {
 				if(testRA!=null){
 					testRA.PlayUpdate();
 				}
-					var l_arrayLen = GameState.GetEnemyObjList.Count;
 					// The colour counts restart for the next stroke.
 					redAttack=0;
 					blueAttack=0;
 					yellowAttack=0;
-					var l_arrayLen2 = GameState.GetTouchObjList.Count;
-					for (int i = 0; i < l_arrayLen2; i++) {
+					var touchCount = GameState.GetTouchObjList.Count;
+					for (int i = 0; i < touchCount; i++) {
 						planetAI = GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 						// The argument grows by 0.5 per planet in touch order. For three planets
 						// it is 0.5, 1.0 and 1.5.
 						planetAI.ChangeWhite((i+1)*0.5f);
 					}
-					var l_Obj1 = GameState.GetGameObjList.Count;
-					for (int j = 0; j < l_Obj1; j++){
+					var planetCount = GameState.GetGameObjList.Count;
+					for (int j = 0; j < planetCount; j++){
 					// Retagging undoes the "Touch" tag, so every planet can be picked again in the
 					// next stroke.
 					GameState.GetGameObjList[j].tag="Player";
@@ -250,8 +249,8 @@ public class DrawLine : MonoBehaviour {
 				// gets tested against each planet's centre.
 				GetMousePos();
 					Line.transform.position = pos;
-					var l_Obj = GameState.GetGameObjList.Count;
-					for (int i = 0; i < l_Obj; i++) {
+					var planetCount = GameState.GetGameObjList.Count;
+					for (int i = 0; i < planetCount; i++) {
 						Vector2 mp;
 						mp.x = GameState.GetGameObjList[i].transform.position.x;
 						mp.y = GameState.GetGameObjList[i].transform.position.y;
@@ -295,7 +294,7 @@ public class DrawLine : MonoBehaviour {
 		
 		}
 	void GetAttackRange(){
-		DeviceAttack();
+		DecideAttack();
 	}
 	//ドラ作る
 	void Drawline () {
@@ -327,8 +326,8 @@ public class DrawLine : MonoBehaviour {
 	/// preview, so the last matching block wins. For example, blue 2 plus yellow 1 first builds the
 	/// Blue2 preview and its planet colours, and then GreenBlue replaces it.
 	/// </summary>
-	void DeviceAttack(){
-		int il;
+	void DecideAttack(){
+		int touchCount;
 		if(planetAI.planetAttackState==(int)PlanetStateMachine.PlanetAttackEnum.White){
 			print ("white");
 		}
@@ -361,8 +360,8 @@ public class DrawLine : MonoBehaviour {
 		}
 			//青二個 青二重単体攻撃
 			if(blueAttack==2){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeBlue2();
 				}
@@ -372,8 +371,8 @@ public class DrawLine : MonoBehaviour {
 				blue2RA =g_attackRange.GetComponent<BlueRangeAttack2>();
 			}
 			else if(blueAttack==3){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeBlue3();
 				}
@@ -387,8 +386,8 @@ public class DrawLine : MonoBehaviour {
 				GameState.changPlanetCD=0.3f;
 				}
 			if(yellowAttack==2){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeYellow2();
 				}
@@ -398,8 +397,8 @@ public class DrawLine : MonoBehaviour {
 				yellow2RA =g_attackRange.GetComponent<YellowRangeAttack2>();
 			}
 			else if(yellowAttack==3){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeYellow3();
 				}
@@ -411,8 +410,8 @@ public class DrawLine : MonoBehaviour {
 				GameState.protection=true;
 				}
 			if(redAttack==2){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeRed2();
 				}
@@ -422,8 +421,8 @@ public class DrawLine : MonoBehaviour {
 				red2RA =g_attackRange.GetComponent<RedRangeAttack2>();
 			}
 			else if(redAttack==3){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeRed3();
 				}
@@ -438,8 +437,8 @@ public class DrawLine : MonoBehaviour {
 				}
 			//青赤 紫
 			if(blueAttack==1 && redAttack ==1){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangePurple();
 				}
@@ -449,8 +448,8 @@ public class DrawLine : MonoBehaviour {
 				purpleRA =g_attackRange.GetComponent<PurpleRangeAttack>();
 				}
 			if(blueAttack==1 && redAttack ==2){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeRedPurple();
 				}
@@ -460,8 +459,8 @@ public class DrawLine : MonoBehaviour {
 				purpleRedRA =g_attackRange.GetComponent<PurpleRedRangeAttack>();
 				}
 			if(blueAttack==2 && redAttack ==1){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeBluePurple();
 				}
@@ -472,8 +471,8 @@ public class DrawLine : MonoBehaviour {
 				}
 			//黄赤橙
 			if(yellowAttack==1 && redAttack ==1){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeOrange();
 				}
@@ -483,8 +482,8 @@ public class DrawLine : MonoBehaviour {
 				orangeRA =g_attackRange.GetComponent<OrangeRangeAttack>();
 				}
 			if(yellowAttack==2 && redAttack ==1){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeYellowOrange();
 				}
@@ -494,8 +493,8 @@ public class DrawLine : MonoBehaviour {
 				orangeYellowRA =g_attackRange.GetComponent<OrangeYellowRangeAttack>();
 				}
 			if(yellowAttack==1 && redAttack ==2){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeRedOrange();
 				}
@@ -506,8 +505,8 @@ public class DrawLine : MonoBehaviour {
 				}
 			//黄青緑
 			if(yellowAttack==1 && blueAttack ==1){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeGreen();
 				}
@@ -517,8 +516,8 @@ public class DrawLine : MonoBehaviour {
 				greenRA =g_attackRange.GetComponent<GreenRangeAttack>();
 				}
 			if(yellowAttack==2 && blueAttack ==1){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeYellowGreen();
 				}
@@ -528,8 +527,8 @@ public class DrawLine : MonoBehaviour {
 				greenYellowRA =g_attackRange.GetComponent<GreenYellowRangeAttack>();
 				}
 			if(yellowAttack==1 && blueAttack ==2){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeBlueGreen();
 				}
@@ -540,8 +539,8 @@ public class DrawLine : MonoBehaviour {
 				}
 			//虹ランダム攻撃
 				if(yellowAttack==1 && blueAttack ==1&& redAttack==1){
-				il = GameState.GetTouchObjList.Count;
-				for (int i = 0; i < il; i++) {
+				touchCount = GameState.GetTouchObjList.Count;
+				for (int i = 0; i < touchCount; i++) {
 				planetAI =GameState.GetTouchObjList[i].GetComponent<PlanetAI>();
 				planetAI.ChangeRainbow();
 				}
@@ -551,11 +550,11 @@ public class DrawLine : MonoBehaviour {
 					// The int overload excludes the maximum, so the value is 0, 1 or 2 with one
 					// chance in three each: 1 gives Blue3, 2 gives Yellow3 and 0 gives Red3. None
 					// of the GameState flags from the three-of-a-kind blocks are set here.
-					int i2 =Random.Range(0,3);
-					if(i2 ==1){
+					int randomPick =Random.Range(0,3);
+					if(randomPick ==1){
 						g_attackRange =NGUITools.AddChild(UI_root, attackRange_Blue3);
 						blue3RA =g_attackRange.GetComponent<BlueRangeAttack3>();
-					}else if(i2 ==2){
+					}else if(randomPick ==2){
 						g_attackRange =NGUITools.AddChild(UI_root, attackRange_Yellow3);
 						yellow3RA =g_attackRange.GetComponent<YellowRangeAttack3>();
 					}else{

@@ -82,9 +82,9 @@ public class EnemyAI : MonoBehaviour
     public GameObject clear;
 	public int fromY;
 	public int toY;
-	private GameObject g;
+	private GameObject uiRoot;
 	private GameObject starPosition;
-	private GameObject explosionPos;
+	private GameObject explosion;
 	
 	
 	public void Awake()
@@ -102,10 +102,10 @@ public class EnemyAI : MonoBehaviour
 		// maxHp takes whatever hp holds at enable time, so hp values set before enabling become
 		// the new full health bar.
 		maxHp = hp;
-		moveSpeed = 0.2f;
+		moveSpeed = oriMoveSpeed;
 		move.Normalize();	//把一个向量控制到0到1之间		
 		bossView=1;
-		state = 2;
+		state = (byte)EnemyStateMachine.ObjectStateEnum.Move;
 		blood.value=1;
 		// Frames are named spriteName plus an index, 0.05 s each; with 8 frames one cycle takes
 		// 0.4 s. The loop never ends while spriteNum is above zero, and ends at once when it is
@@ -151,7 +151,7 @@ public class EnemyAI : MonoBehaviour
 		// catches.
 		if(hp <= 0)
 		{
-			state = 4;
+			state = (byte)EnemyStateMachine.ObjectStateEnum.Die;
 		}
 
         if (isFire)
@@ -304,9 +304,9 @@ public class EnemyAI : MonoBehaviour
 		
 		else
 		{
-			int exp = PlayerPrefs.GetInt("KillEnemyNum");
-			exp +=1;
-			PlayerPrefs.SetInt("KillEnemyNum",exp);
+			int killEnemy = PlayerPrefs.GetInt("KillEnemyNum");
+			killEnemy +=1;
+			PlayerPrefs.SetInt("KillEnemyNum",killEnemy);
 		}
 		#endregion
 		
@@ -314,12 +314,12 @@ public class EnemyAI : MonoBehaviour
 		audio.Play();//死亡的背景音乐
 		// Unity's random generator is reseeded from a fresh GUID hash on every death.
 		Random.seed = System.Guid.NewGuid().GetHashCode();
-		g = NGUITools.GetRoot(gameObject);
+		uiRoot = NGUITools.GetRoot(gameObject);
 		// The enemy leaves the shared enemy list before it is returned to the pool.
 		GameState.GetEnemyObjList.Remove(gameObject);                  //怪物死亡时，移除enemyObjList中的gameObject
 		
-		explosionPos = NGUITools.AddChild(g, EnemyExplosion);		
-		explosionPos.transform.localPosition = gameObject.transform.localPosition;
+		explosion = NGUITools.AddChild(uiRoot, EnemyExplosion);		
+		explosion.transform.localPosition = gameObject.transform.localPosition;
 		PoolManager.Despawn(gameObject);
 		
 		
@@ -342,7 +342,7 @@ public class EnemyAI : MonoBehaviour
                 // Returns true only when this call leaves hp at or below zero.
                 if(hp <= 0)
                 {
-                    state = 4;
+                    state = (byte)EnemyStateMachine.ObjectStateEnum.Die;
                     return true;
                 }
                 return false;
@@ -368,7 +368,7 @@ public class EnemyAI : MonoBehaviour
 				}
 				else
 				{
-					state = 4;
+					state = (byte)EnemyStateMachine.ObjectStateEnum.Die;
 				}
 			}
 		}
@@ -376,13 +376,12 @@ public class EnemyAI : MonoBehaviour
 		//Planet到达边界的效果
 		public void Punch(int power)
 		{
-			int Punchpower = power;
 			Vector2 oppozitV;                                                            //oppozitV 表示planet将enemy反弹的向量
 			oppozitV.x = thisPos.localPosition.x - currentTarget.transform.localPosition.x;
 			oppozitV.y = thisPos.localPosition.y - currentTarget.transform.localPosition.y;
 			// Normalising makes the push strength equal to power whatever the distance.
 			oppozitV.Normalize();
-			rigidbody2D.AddForce(oppozitV * Punchpower);
+			rigidbody2D.AddForce(oppozitV * power);
 		}
 
 		
@@ -393,10 +392,9 @@ public class EnemyAI : MonoBehaviour
 		//慢镜头
 		public void SlowMove(float speed)
 		{
-			float spd = speed;
 			// Slows multiply the current speed, so two 0.5 slows give 0.2 × 0.5 × 0.5 = 0.05. Each
 			// pending restore then resets to the base speed after 3 s.
-			moveSpeed = moveSpeed * spd;
+			moveSpeed = moveSpeed * speed;
 			Invoke("ReplySlowMove",slowTime);
 		}
 		
@@ -522,7 +520,7 @@ public class EnemyAI : MonoBehaviour
 				// Invincibility is cleared first so that SetHP(-hp) actually brings hp to zero.
 				stage_onInvincible = false;
 				SetHP(-hp);
-				state = 4;
+				state = (byte)EnemyStateMachine.ObjectStateEnum.Die;
 			}
 		}
 		#endregion

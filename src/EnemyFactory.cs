@@ -256,7 +256,6 @@ public class EnemyFactory : MonoBehaviour
 
         WarningAnimation2();
 
-        int number = spawners.Length;
         int num = bossProduce;
         int spawnNum = 0;
 
@@ -310,14 +309,9 @@ public class EnemyFactory : MonoBehaviour
     /// </summary>
     IEnumerator BossCreateEnemy()
     {
-        int number = spawners.Length;
 		int num = bossProduce;
-		int spawnNum = 0;
-		int enemyRandom = 0;
         while(num>0)
 		{						
-			bool rangeInEnemy = false;
-			
 			// Create Enemy
 			Vector3 pos = boss.transform.localPosition;
 	            enemy = PoolManager.Spawn("Enemy_01");
