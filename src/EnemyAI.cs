@@ -136,7 +136,7 @@ public class EnemyAI : MonoBehaviour
 		{
 			// Heals 100 per tick, clamped to maxHp: with maxHp 250 and hp 180 the result is 250,
 			// and the bar reads 1.
-			hp = hp += 100;
+			hp += 100;
 			if(hp >= maxHp)
 			{
 				hp = maxHp;
