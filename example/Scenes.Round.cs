@@ -7,9 +7,9 @@ public static partial class Scenes
 	/// <summary>One NGUI pixel in world units, for prefabs placed outside the UI root.</summary>
 	const float Px = 2f / 800;
 
-	static GameObject monPlanet, bossPrefab;
+	static GameObject monPlanet, bossPrefab, evolution;
 
-	/// <summary>The enemies and stars that EnemyFactory, PoolManager and StarFactory load, and the home planet they aim at.</summary>
+	/// <summary>The enemies, stars and planet that EnemyFactory, PoolManager, StarFactory and CreatePlanet load, and the home planet they aim at.</summary>
 	static void RoundResources()
 	{
 		monPlanet = MonPlanetPrefab();
@@ -24,6 +24,26 @@ public static partial class Scenes
 			Add<CircleCollider2D>(go).radius = 30;
 			Engine.AddResource(star, Prefab(go));
 		}
+		evolution = Effect("Evolution", "evolution_", 8);
+		GameObject planet = Planet(null, "planet", 0, 0).gameObject;
+		planet.transform.localScale = new Vector3(Px, Px, Px);
+		Engine.AddResource("planet", Prefab(planet));
+	}
+
+	/// <summary>A planet: sprite, collider, PlanetAI with its sound, colour-change sprite and evolution effect.</summary>
+	static PlanetAI Planet(GameObject parent, string name, float x, float y)
+	{
+		UISprite sprite = Sprite(parent, name, x, y, "PN_Complete");
+		GameObject go = sprite.gameObject;
+		go.tag = "Player";
+		Add<CircleCollider2D>(go).radius = 50;
+		PlanetAI planet = Add<PlanetAI>(go);
+		planet.audioSource = Add<AudioSource>(go);
+		planet.planetSprite = sprite;
+		planet.change_W = Sprite(go, "Change", 0, 0, "stand_0000").gameObject;
+		planet.change_W.SetActive(false);
+		planet.evolution = evolution;
+		return planet;
 	}
 
 	/// <summary>A sprite animation that removes itself when played (explosions, evolution).</summary>
@@ -148,21 +168,10 @@ public static partial class Scenes
 		stars.spawners = Points(root, "StarSpawner_", starSpawners);
 
 		// Four planets on the orbit around the home planet.
-		GameObject evolution = Effect("Evolution", "evolution_", 8);
 		for (int i = 0; i < 4; i++)
 		{
 			float a = i * Mathf.PI / 2;
-			UISprite sprite = Sprite(root, "Planet_" + (i + 1), 250 * Mathf.Cos(a), 250 * Mathf.Sin(a), "PN_Complete");
-			GameObject go = sprite.gameObject;
-			go.tag = "Player";
-			Add<CircleCollider2D>(go).radius = 50;
-			PlanetAI planet = Add<PlanetAI>(go);
-			planet.audioSource = Add<AudioSource>(go);
-			planet.planetSprite = sprite;
-			planet.change_W = Sprite(go, "Change", 0, 0, "stand_0000").gameObject;
-			planet.change_W.SetActive(false);
-			planet.evolution = evolution;
-			planet.uiroot = root;
+			Planet(root, "Planet_" + (i + 1), 250 * Mathf.Cos(a), 250 * Mathf.Sin(a)).uiroot = root;
 		}
 
 		foreach (string name in new[] { "BlueAttack", "RedAttack", "YellowAttack" })

@@ -65,16 +65,17 @@ public class CreatePlanet : MonoBehaviour, BaseState
 			{
 				// If the target location had objects that won't be create
 				int count = GameState.GetGameObjList.Count;
-				// Dropping onto any placed object or enemy destroys the dragged planet instead of
-				// placing it.
+				// Dropping onto any other placed object or enemy destroys the dragged planet instead of
+				// placing it; PlanetAI.Start has put the dragged planet itself in the list.
 				for(int i=0; i<count; i++)
 				{
 					Vector2 targetPos;
 					targetPos.x = GameState.GetGameObjList[i].transform.position.x;
 					targetPos.y = GameState.GetGameObjList[i].transform.position.y;
-					if(Planet.collider2D.OverlapPoint(targetPos))
+					if(GameState.GetGameObjList[i] != Planet && Planet.collider2D.OverlapPoint(targetPos))
 					{
 						canCreate = false;					
+						GameState.GetGameObjList.Remove(Planet);
 						Destroy(Planet);					
 						return;
 					}
@@ -89,13 +90,13 @@ public class CreatePlanet : MonoBehaviour, BaseState
 					if(Planet.collider2D.OverlapPoint(targetPos))
 					{
 						canCreate = false;
+						GameState.GetGameObjList.Remove(Planet);
 						Destroy(Planet);
 						return;
 					}
 				}
 
-                // Add the object in the objGameList
-				GameState.GetGameObjList.Add(Planet);
+                // Keep the object: PlanetAI.Start has already added it to the objGameList
 				canCreate = false;
 			}
 		}

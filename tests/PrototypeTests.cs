@@ -32,13 +32,10 @@ public class PrototypeTests
 		return Play.Find("UI Root");
 	}
 
-	/// <summary>A planet prefab to place, set as the state GameState runs, as a caller would.</summary>
+	/// <summary>CreatePlanet with its planet left empty, set as the state GameState runs, as a caller would.</summary>
 	static CreatePlanet Placing()
 	{
 		CreatePlanet create = Scenes.Add<CreatePlanet>(new GameObject("CreatePlanet"));
-		GameObject planet = Scenes.Sprite(null, "NewPlanet", 0, 0, "PN_Complete").gameObject;
-		Scenes.Add<CircleCollider2D>(planet).radius = 0.125f;
-		create.planet = Scenes.Prefab(planet);
 		GameState.GetInstance.stateMachine.SetCurrenState(create);
 		return create;
 	}
@@ -229,12 +226,14 @@ public class PrototypeTests
 		Play.Do("wait 0.3");
 		Assert.Null(Play.Find("TestRange"));
 
-		// CreatePlanet drags a copy of the planet and keeps it on a free spot.
+		// CreatePlanet drags a copy of the "planet" resource and keeps it, once, on a free spot.
 		CreatePlanet create = Placing();
 		Play.Do("down 900 600", "move 1000 650", "up");
 		Assert.Equal(0.9f, create.Planet.transform.position.x, 3);
 		Assert.Equal(0.625f, create.Planet.transform.position.y, 3);
-		Assert.Contains(create.Planet, GameState.GetGameObjList);
+		Play.Do("wait 1");
+		Assert.NotNull(create.Planet.GetComponent<PlanetAI>());
+		Assert.Single(GameState.GetGameObjList, create.Planet);
 
 		Assert.Empty(Engine.Errors);
 	}
@@ -284,13 +283,14 @@ public class PrototypeTests
 		TutorialRound();
 		CreatePlanet create = Placing();
 		Vector3 p = Camera.main.WorldToScreenPoint(Play.Find(occupant).transform.position);
-		Play.Do("down 900 600", "move " + (int)p.x + " " + (int)p.y, "up");
+		Play.Do("down 900 600", "move " + (int)p.x + " " + (int)p.y, "up", "wait 1");
 		Assert.True(create.Planet == null);
 		Assert.Single(GameState.GetGameObjList);
 		// Set again, it places a new copy on a free spot.
 		GameState.GetInstance.stateMachine.SetCurrenState(create);
-		Play.Do("down 900 600", "move 1000 650", "up");
-		Assert.Contains(create.Planet, GameState.GetGameObjList);
+		Play.Do("down 900 600", "move 1000 650", "up", "wait 1");
+		Assert.Single(GameState.GetGameObjList, create.Planet);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Theory]
