@@ -105,22 +105,10 @@ public static partial class Scenes
 			guide.img[i] = hint.gameObject;
 		}
 
-		UISprite planet = Sprite(root, "Planet", 250, 0, "PN_Complete");
-		Add<CircleCollider2D>(planet.gameObject).radius = 50;
-		GameObject change = Sprite(planet.gameObject, "Change", 0, 0, "stand_0000").gameObject;
-		change.SetActive(false);
-		UISprite evolution = Sprite(null, "Evolution", 0, 0, "evolution_0");
-		PlayAnimation play = Add<PlayAnimation>(evolution.gameObject);
-		play.spriteName = "evolution_";
-		play.spriteNum = 8;
-		Add<Explosion>(evolution.gameObject);
-		PlanetAI ai = Add<PlanetAI>(planet.gameObject);
-		ai.planetSprite = planet;
-		ai.change_W = change;
-		ai.evolution = Prefab(evolution.gameObject);
+		PlanetAI ai = Planet(root, "Planet", 250, 0);
 		ai.uiroot = root;
-		planet.gameObject.SetActive(false);
-		guide.Planet = planet.gameObject;
+		ai.gameObject.SetActive(false);
+		guide.Planet = ai.gameObject;
 		guide.planetAI = ai;
 
 		guide.enemyAI = ProtoEnemy(root, "Enemy", -300, 150, home);
